@@ -1,0 +1,107 @@
+using UnityEngine;
+
+[RequireComponent(typeof(AudioSource))]
+public class ArcherSkript : MonoBehaviour 
+{
+
+	public int archerHp;
+
+	public GameObject arrow;
+	public Transform arrowPosition;
+	public int arrowDamage;
+
+	public float timeInst;
+	public float distans;
+	public float speed;
+	private float t;
+	private GameObject gObg;
+
+	private AudioSource sorce;
+	public AudioClip[] clip;
+	private int i;
+	public bool archerActiv;
+	private bool archerVisible = true;
+
+	private SpriteRenderer sr;
+
+	private string home1;
+	private GameObject Home;
+	private PlayerSkripts skript;
+
+	private Animator anim;
+	public bool animFire;
+	public float animZadergTime;
+	private float at;
+
+	private bool start;
+	void Start () 
+	{
+
+		sorce = GetComponent<AudioSource> ();
+		sorce.loop = false;
+		sorce.playOnAwake = false;
+		sr = GetComponent<SpriteRenderer> ();
+		anim = GetComponent<Animator> ();
+		if (gameObject.tag == "Team1") {
+			home1 = "Home1";
+		}
+		if (gameObject.tag == "Team2") {
+			home1 = "Home2";
+		}
+		Home = GameObject.FindGameObjectWithTag (home1);
+		skript = Home.GetComponent<PlayerSkripts> ();
+	}
+	void Update () 
+	{
+		if (archerHp > 0) {
+			sr.enabled = true;
+			archerVisible = true;
+			skript.archerActiv = true;
+			if (animFire == false) {
+				anim.SetBool ("Fire", false);
+			}
+			if (t < timeInst) {
+				t += Time.deltaTime;
+			}
+			if ((gObg != null) && (Vector2.Distance (transform.position, gObg.transform.position) >= distans) && (t >= (timeInst))) {
+
+				anim.SetBool ("Fire", true);
+				animFire = true;
+				start = true;
+			}
+
+			if (start == true) {
+				at += Time.deltaTime;
+				if (at >= animZadergTime) {
+					GameObject arrow1 = Instantiate (arrow) as GameObject;
+					arrow1.transform.position = arrowPosition.position;
+					arrow1.GetComponent<ArrowSkript> ().Dest = gObg;
+					arrow1.GetComponent<ArrowSkript> ().damage = arrowDamage;
+					arrow1.GetComponent<ArrowSkript> ().speed = speed;
+					t = 0;
+					sorce.clip = clip [i];
+			
+					sorce.Play ();
+					i += 1;
+
+					if (i >= clip.Length) {
+						i = 0;
+
+					}
+					at = 0;
+					start = false;
+				}
+			}
+		} else {
+			sr.enabled = false;
+			archerVisible = false;
+			skript.archerActiv = false;
+		}
+	}
+	void OnTriggerStay2D(Collider2D col) 
+	{
+		if (col.GetComponent<UnitController> () != null &&  col.transform.tag != transform.tag) {
+			gObg = col.gameObject;
+		}
+	}
+}
