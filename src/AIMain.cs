@@ -111,7 +111,7 @@ public class AIMain : MonoBehaviour {
 			if (skript.katapultActiv == false) {
 				if (distansToObg > tacticDist [0]) {
 					saveMoney = true;
-					if (skript.money >= skript.mineMoney) {
+					if (skript.money >= skript.katapultMoney) {
 						InstKatapult ();
 						saveMoney = false;
 					}
