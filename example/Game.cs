@@ -379,7 +379,7 @@ public static class Game
 		unit.speed = 1;
 		unit.motion = true;
 		Box(cat, 1, 1);
-		cat.AddComponent<CircleCollider2D>();
+		cat.AddComponent<CircleCollider2D>().radius = 0.3f;
 		Rigidbody2D body = cat.AddComponent<Rigidbody2D>();
 		body.gravityScale = 0;
 		body.drag = 10;
