@@ -40,16 +40,17 @@ public static class Game
 	// A button's name, or "wait SECONDS"; what it did not do is said.
 	public static string Do(string command)
 	{
-		string[] words = command.Trim().Split(' ');
+		command = command.Trim();
+		string[] words = command.Split(' ');
 		if (words[0] == "wait")
 		{
 			Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
 			return null;
 		}
-		List<Button> named = buttons.Where(b => b.name == command.Trim()).ToList();
+		List<Button> named = buttons.Where(b => b.name == command).ToList();
 		if (named.Count == 0) return "no button '" + command.Trim() + "' in level " + Player.level;
 		Button button = named.FirstOrDefault(b => b.shown.activeInHierarchy);
-		if (button == null) return "'" + command.Trim() + "' is not shown";
+		if (button == null) return "'" + command + "' is not shown";
 		button.click();
 		return null;
 	}

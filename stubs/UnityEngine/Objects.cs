@@ -94,7 +94,7 @@ namespace UnityEngine
 			}
 			go.transform = (Transform)map[source.transform];
 			go.transform.parent = parent;
-			foreach (Transform child in source.transform.children.ToArray()) CopyTree(child.gameObject, go.transform, map);
+			foreach (Transform child in source.transform.children) CopyTree(child.gameObject, go.transform, map);
 			return go;
 		}
 	}
