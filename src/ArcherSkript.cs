@@ -104,4 +104,10 @@ public class ArcherSkript : MonoBehaviour
 			gObg = col.gameObject;
 		}
 	}
+	void OnTriggerExit2D(Collider2D col) 
+	{
+		if (col.gameObject == gObg) {
+			gObg = null;
+		}
+	}
 }

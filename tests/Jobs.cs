@@ -181,6 +181,10 @@ public class Jobs
 		Do("wait 3");
 		Assert.True(theirs == null);
 		Assert.True(ours.transform.position.x > 0);
+		float reached = ours.transform.position.x;
+		Home(1).act = "def";
+		Do("wait 1");
+		Assert.True(ours.transform.position.x < reached);
 	}
 
 	[Fact]
@@ -220,6 +224,10 @@ public class Jobs
 		}
 		Assert.True(shot);
 		Assert.Equal(125, target.unitHp);
+		target.transform.position = new Vector3(0, target.transform.position.y, 0);
+		Do("wait 3");
+		Assert.Equal(125, target.unitHp);
+		Assert.DoesNotContain(Player.objects, o => o.GetComponent<ArrowSkript>() != null);
 		ArcherSkript archer = home.Archer.GetComponent<ArcherSkript>();
 		archer.archerHp = 0;
 		Do("wait 0.02");
@@ -426,9 +434,11 @@ public class Jobs
 	{
 		Game.Start(1);
 		PlayerSkripts home = Home(1);
+		Do("Home1 UpCat", "Home1 UpCat1");
 		home.opitInt = 1000;
-		Do("Home1 UpCat", "Home1 UpCat1", "Home1 UpCat1", "Home1 UpCat1", "Home1 UpCat1", "Home1 UpCat1");
+		Do("Home1 UpCat5", "Home1 UpCat1", "Home1 UpCat1", "Home1 UpCat1", "Home1 UpCat1");
 		Assert.Equal(1.9f, home.upCat[0], 4);
-		Assert.Equal(970, home.opitInt);
+		Assert.Equal(1.3f, home.upCat[4], 4);
+		Assert.Equal(940, home.opitInt);
 	}
 }

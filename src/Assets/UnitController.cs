@@ -136,6 +136,10 @@ public class UnitController : MonoBehaviour
         {
             attack = true;
         }
+        else
+        {
+            attack = false;
+        }
 
         if (attack == true)
         {

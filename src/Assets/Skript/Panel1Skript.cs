@@ -27,6 +27,7 @@ public class Panel1Skript : MonoBehaviour {
 	private int upCat2Lvl = 1;
 	private int upCat3Lvl = 1;
 	private int upCat4Lvl = 1;
+	private int upCat5Lvl = 1;
 
 	public int MaxUpLvl = 4;
 
@@ -80,16 +81,17 @@ public class Panel1Skript : MonoBehaviour {
 
 	public void UpCat1()
 	{
-		UpCats(0, upCat1Lvl += 1);
+		UpCats(0, ref upCat1Lvl);
 	}
 
-	void UpCats(int numberCat, int catLvl)
+	void UpCats(int numberCat, ref int catLvl)
 	{
-		if (catLvl <= MaxUpLvl) 
+		if (catLvl < MaxUpLvl) 
 		{
 			PlayerSkripts pls = Home.GetComponent<PlayerSkripts> ();
 			if (pls.opitInt >= pls.coastUpCat[numberCat])
 			{
+				catLvl += 1;
 				pls.upCat[numberCat] += 0.3f;
 				pls.opitInt -= pls.coastUpCat[numberCat];
 
@@ -101,23 +103,23 @@ public class Panel1Skript : MonoBehaviour {
 
 	public void UpCat2()
 	{
-		UpCats(1, upCat2Lvl += 1);
+		UpCats(1, ref upCat2Lvl);
 	}
 
 	public void UpCat3()
 	{
-		UpCats(2, upCat3Lvl += 1);
+		UpCats(2, ref upCat3Lvl);
 
 	}
 
 	public void UpCat4()
 	{
-		UpCats(3, upCat4Lvl += 1);
+		UpCats(3, ref upCat4Lvl);
 	}
 
 	public void UpCat5()
 	{
-		UpCats(4, upCat1Lvl += 1);
+		UpCats(4, ref upCat5Lvl);
 	}
 
 	public void Cat1()
