@@ -248,7 +248,7 @@ public class AIMain : MonoBehaviour {
 		if (skript.money >= skript.CatKingMoney) {
 			if (skript.CatKingActiv == false) {			
 				skript.money -= skript.CatKingMoney;
-				GameObject KingKat = Instantiate (skript.kingCat) as GameObject;
+				GameObject KingKat = Instantiate (skript.kingCat);
 				KingKat.transform.position = pointKingStart.position;
 				KingKat.transform.tag = tag1;
 

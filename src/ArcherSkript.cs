@@ -73,7 +73,7 @@ public class ArcherSkript : MonoBehaviour
 			if (start == true) {
 				at += Time.deltaTime;
 				if (at >= animZadergTime) {
-					GameObject arrow1 = Instantiate (arrow) as GameObject;
+					GameObject arrow1 = Instantiate (arrow);
 					arrow1.transform.position = arrowPosition.position;
 					arrow1.GetComponent<ArrowSkript> ().Dest = gObg;
 					arrow1.GetComponent<ArrowSkript> ().damage = arrowDamage;

@@ -31,7 +31,7 @@ public class OblakaSkript : MonoBehaviour {
 			Vector3 pos = startPoint.transform.localPosition;
 			pos.y = pos.y + Random.Range(scatterMin, scatterMax);
 
-			GameObject _Obl = Instantiate(Oblako[Random.Range(0, Oblako.Length)]) as GameObject;
+			GameObject _Obl = Instantiate(Oblako[Random.Range(0, Oblako.Length)]);
 			_Obl.transform.position = pos;
 			_Obl.GetComponent<OblakoSkript>().OblakoSpeed = OblSeed;
 

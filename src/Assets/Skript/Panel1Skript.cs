@@ -173,7 +173,7 @@ public class Panel1Skript : MonoBehaviour {
 		if (pls.money >= pls.CatKingMoney && pls.CatKingActiv == false)
 		{
 			pls.money -= pls.CatKingMoney;
-			catKing = Instantiate(pls.kingCat) as GameObject;
+			catKing = Instantiate(pls.kingCat);
 			catKing.transform.position = pointKingStart.position;
 			catKing.transform.tag = tag1;
 			pls.CatKingActiv = true;
@@ -236,7 +236,7 @@ public class Panel1Skript : MonoBehaviour {
 
 			if (pls.numberUnits == 3) 
 			{
-				GameObject catClon = Instantiate (cat) as GameObject;
+				GameObject catClon = Instantiate (cat);
 				catClon.transform.position = pointStart1.position;
 				catClon.transform.tag = pls.tagUnits;
 				catClon.GetComponent<UnitController>().tipeCat = tipeCat;
@@ -246,7 +246,7 @@ public class Panel1Skript : MonoBehaviour {
 
 			if (pls.numberUnits == 2) 
 			{
-				GameObject catClon = Instantiate (cat) as GameObject;
+				GameObject catClon = Instantiate (cat);
 				catClon.transform.position = pointStart2.position;
 				catClon.transform.tag = pls.tagUnits;
 				catClon.GetComponent<UnitController>().tipeCat = tipeCat;
@@ -256,7 +256,7 @@ public class Panel1Skript : MonoBehaviour {
 
 			if (pls.numberUnits == 1) 
 			{
-				GameObject catClon = Instantiate (cat) as GameObject;
+				GameObject catClon = Instantiate (cat);
 				catClon.transform.position = pointStart3.position;
 				catClon.transform.tag = pls.tagUnits;
 				catClon.GetComponent<UnitController>().tipeCat = tipeCat;
@@ -266,7 +266,7 @@ public class Panel1Skript : MonoBehaviour {
 
 			if (pls.numberUnits == 0) 
 			{
-				GameObject catClon = Instantiate (cat) as GameObject;
+				GameObject catClon = Instantiate (cat);
 				catClon.transform.position = pointStart4.position;
 				catClon.transform.tag = pls.tagUnits;
 				catClon.GetComponent<UnitController>().tipeCat = tipeCat;

@@ -186,7 +186,7 @@ public class PlayerSkripts : MonoBehaviour {
 
 	void WhizbangStart(GameObject _whizbang)
 	{
-		GameObject whizObj = Instantiate(_whizbang) as GameObject;
+		GameObject whizObj = Instantiate(_whizbang);
 		whizObj.transform.position = whizbangTransform.position;
 		whizObj.GetComponent<Rigidbody2D>().AddForce(transform.right * currentForce + transform.up * currentForce, ForceMode2D.Impulse);
 		Destroy(whizObj, 5);

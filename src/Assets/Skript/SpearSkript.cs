@@ -66,7 +66,7 @@ public class SpearSkript : MonoBehaviour {
 			GetComponent<Animator>().SetBool("spear",true);
 
 			if (t>= zadergka && b == true) {
-				GameObject _spear = Instantiate(spear) as GameObject;
+				GameObject _spear = Instantiate(spear);
 				_spear.transform.transform.position = spearPosition.position;
 				_spear.GetComponent<Rigidbody2D>().AddForce(transform.right * Force * uc.teamRotate + transform.up * Force / 3, ForceMode2D.Impulse);
 
