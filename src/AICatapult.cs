@@ -27,10 +27,8 @@ public class AICatapult : MonoBehaviour {
 			if(t>=timeDelay)
 			{		
 		Debug.DrawRay (RayPoint.position, transform.right * 10);
-		RaycastHit2D hit = new RaycastHit2D();
-		hit = Physics2D.Raycast (RayPoint.position, transform.right, 10, Layer);
-		RaycastHit2D myhit = new RaycastHit2D ();
-		myhit = Physics2D.Raycast (RayPoint.position, transform.right, 10, myTeamLayer);
+		RaycastHit2D hit = Physics2D.Raycast (RayPoint.position, transform.right, 10, Layer);
+		RaycastHit2D myhit = Physics2D.Raycast (RayPoint.position, transform.right, 10, myTeamLayer);
 		if (hit.collider != null) {
 
 			if (Vector2.Distance (transform.position, hit.transform.position) > DistansToObg [0] || Vector2.Distance (transform.position, hit.transform.position) < DistansToObg [1]) {

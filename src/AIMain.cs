@@ -46,8 +46,7 @@ public class AIMain : MonoBehaviour {
 		
 
 		Debug.DrawRay (rayPoint.position, -transform.right);
-		RaycastHit2D hit = new RaycastHit2D ();
-		hit = Physics2D.Raycast (rayPoint.position, -transform.right, 1, myLayer);
+		RaycastHit2D hit = Physics2D.Raycast (rayPoint.position, -transform.right, 1, myLayer);
 		if (hit.collider != null) {
 			if (Vector2.Distance (rayPoint.position, hit.transform.position) < distansToOpenVorota && !skript.vorotaOpen) {
 				VorotaButton ();
@@ -68,8 +67,7 @@ public class AIMain : MonoBehaviour {
 	void TacticsOne ()
 	{
 		
-		RaycastHit2D TactichOneHit = new RaycastHit2D ();
-		TactichOneHit = Physics2D.Raycast (tacticOnePoint.position, transform.right, 20, Layer);
+		RaycastHit2D TactichOneHit = Physics2D.Raycast (tacticOnePoint.position, transform.right, 20, Layer);
 		if (_tz < tz) {
 			_tz += Time.deltaTime;
 		} 

@@ -11,8 +11,7 @@ public class DistanspointScript : MonoBehaviour {
 	void Update ()
 	{
 		Debug.DrawRay (transform.position, transform.right * 10);
-		RaycastHit2D hit = new RaycastHit2D();
-		hit = Physics2D.Raycast (transform.position, transform.right, 10, Layer);
+		RaycastHit2D hit = Physics2D.Raycast (transform.position, transform.right, 10, Layer);
 		if (hit.collider != null)
 		{
 			Debug.Log (Vector2.Distance (transform.position, hit.transform.position));

@@ -62,8 +62,7 @@ public class KingSkript : MonoBehaviour {
 			Destroy (gameObject);
 		}
 		Debug.DrawRay (gameObject.transform.position, Vector2.right * teamRotate);		
-		RaycastHit2D hit = new RaycastHit2D();
-		hit = Physics2D.Raycast (gameObject.transform.position,  Vector2.right * teamRotate, distansDestroy, Layer);
+		RaycastHit2D hit = Physics2D.Raycast (gameObject.transform.position,  Vector2.right * teamRotate, distansDestroy, Layer);
 		if (_timeAttack <= timeAttack) {
 			_timeAttack += Time.deltaTime;
 		}

@@ -18,9 +18,9 @@ public class LangBattle : MonoBehaviour {
 	{
 		Home[1] = GameObject.FindGameObjectWithTag ("Home1");
 		Home[2] = GameObject.FindGameObjectWithTag ("Home2");
-		string Gold ="2";	
-		string exper = "2" ;
-		string PowerGun = "2";
+		string Gold;
+		string exper;
+		string PowerGun;
 		switch (Application.systemLanguage)
 		{
 			case SystemLanguage.Russian:

@@ -231,10 +231,7 @@ public class UnitController : MonoBehaviour
         // vector2:Right означает что это 2d луч
         Debug.DrawRay(ObgRay.transform.position, Vector2.right * rayRot);
 
-        RaycastHit2D hit;
-        hit = new RaycastHit2D();
-
-        hit = Physics2D.Raycast(ObgRay.transform.position,
+        RaycastHit2D hit = Physics2D.Raycast(ObgRay.transform.position,
             Vector2.right * rayRot, distansLine,
             LayerMyTeam);
 
@@ -286,10 +283,7 @@ public class UnitController : MonoBehaviour
     {
         Debug.DrawRay(gameObject.transform.position, Vector2.right * teamRotate);
 
-        RaycastHit2D hit;
-        hit = new RaycastHit2D();
-
-        hit = Physics2D.Raycast(transform.position,
+        RaycastHit2D hit = Physics2D.Raycast(transform.position,
             Vector2.right * teamRotate, distansDestroy,
             Layer);
 

@@ -31,9 +31,7 @@ public class SpearSkript : MonoBehaviour {
 	void Update () {
 		if (activThrow == true) 
 		{
-			RaycastHit2D hit = new RaycastHit2D ();
-
-			hit = Physics2D.Raycast (transform.position, Vector2.right * uc.teamRotate, distansThrow, uc.Layer);
+			RaycastHit2D hit = Physics2D.Raycast (transform.position, Vector2.right * uc.teamRotate, distansThrow, uc.Layer);
 
 			if (hit.collider != null && hit.collider.GetComponent<UnitController> () != null ) {
 				
@@ -67,7 +65,7 @@ public class SpearSkript : MonoBehaviour {
 
 			if (t>= zadergka && b == true) {
 				GameObject _spear = Instantiate(spear);
-				_spear.transform.transform.position = spearPosition.position;
+				_spear.transform.position = spearPosition.position;
 				_spear.GetComponent<Rigidbody2D>().AddForce(transform.right * Force * uc.teamRotate + transform.up * Force / 3, ForceMode2D.Impulse);
 
 				_spear.GetComponent<Spear2Skript>().spearDamage = spearDamage;
