@@ -8,7 +8,7 @@ public class AICatapult : MonoBehaviour {
 	public float[] DistansToObg;
 	private int Layer;
 	private int myTeamLayer;
-	private bool fier = true;
+	private bool fire = true;
 	private PlayerSkripts pls;
 	public float timeDelay;
 	private float t;
@@ -71,12 +71,12 @@ public class AICatapult : MonoBehaviour {
 			}
 			if (myhit.collider != null) {
 				if (Vector2.Distance (transform.position, myhit.transform.position) > DistansToObg [0]) {
-					fier = false;
+					fire = false;
 				} else {
-					fier = true;
+					fire = true;
 				}
 			} else {
-				fier = true;
+				fire = true;
 			}			 
 		}
 			}
@@ -84,7 +84,7 @@ public class AICatapult : MonoBehaviour {
 	}
 	void Pli(float MaxF , float MinF)
 	{
-		if (fier) {
+		if (fire) {
 			pls.animKatapult.SetBool ("Fire", true);
 			pls.currentForce = Random.Range (MinF, MaxF);
 			pls.whizbangStart = true;

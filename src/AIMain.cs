@@ -67,14 +67,14 @@ public class AIMain : MonoBehaviour {
 	void TacticsOne ()
 	{
 		
-		RaycastHit2D TactichOneHit = Physics2D.Raycast (tacticOnePoint.position, transform.right, 20, Layer);
+		RaycastHit2D tacticOneHit = Physics2D.Raycast (tacticOnePoint.position, transform.right, 20, Layer);
 		if (_tz < tz) {
 			_tz += Time.deltaTime;
 		} 
 
-		if (TactichOneHit.collider != null) {
+		if (tacticOneHit.collider != null) {
 			
-			distansToObg = Vector2.Distance (TactichOneHit.transform.position, tacticOnePoint.position);
+			distansToObg = Vector2.Distance (tacticOneHit.transform.position, tacticOnePoint.position);
 		} else {
 			distansToObg = 100;
 		}

@@ -16,7 +16,7 @@ public class ArcherSkript : MonoBehaviour
 	private float t;
 	private GameObject gObg;
 
-	private AudioSource sorce;
+	private AudioSource source;
 	public AudioClip[] clip;
 	private int i;
 	public bool archerActiv;
@@ -24,7 +24,7 @@ public class ArcherSkript : MonoBehaviour
 
 	private SpriteRenderer sr;
 
-	private string home1;
+	private string homeTag;
 	private GameObject Home;
 	private PlayerSkripts skript;
 
@@ -37,18 +37,18 @@ public class ArcherSkript : MonoBehaviour
 	void Start () 
 	{
 
-		sorce = GetComponent<AudioSource> ();
-		sorce.loop = false;
-		sorce.playOnAwake = false;
+		source = GetComponent<AudioSource> ();
+		source.loop = false;
+		source.playOnAwake = false;
 		sr = GetComponent<SpriteRenderer> ();
 		anim = GetComponent<Animator> ();
 		if (gameObject.tag == "Team1") {
-			home1 = "Home1";
+			homeTag = "Home1";
 		}
 		if (gameObject.tag == "Team2") {
-			home1 = "Home2";
+			homeTag = "Home2";
 		}
-		Home = GameObject.FindGameObjectWithTag (home1);
+		Home = GameObject.FindGameObjectWithTag (homeTag);
 		skript = Home.GetComponent<PlayerSkripts> ();
 	}
 	void Update () 
@@ -79,9 +79,9 @@ public class ArcherSkript : MonoBehaviour
 					arrow1.GetComponent<ArrowSkript> ().damage = arrowDamage;
 					arrow1.GetComponent<ArrowSkript> ().speed = speed;
 					t = 0;
-					sorce.clip = clip [i];
+					source.clip = clip [i];
 			
-					sorce.Play ();
+					source.Play ();
 					i += 1;
 
 					if (i >= clip.Length) {

@@ -7,7 +7,7 @@ public class Katapult : MonoBehaviour {
 	public int katapultHp = 100;
 	private GameObject Home;
 	private GameObject enemyHome;
-	private string home1;
+	private string homeTag;
 
 	private AudioSource source;
 	public AudioClip clipKatapultDestroy;
@@ -18,14 +18,14 @@ public class Katapult : MonoBehaviour {
 	void Start ()
 	{
 		if (gameObject.tag == "Team1") {
-			home1 = "Home1";
+			homeTag = "Home1";
 			enemyHome = GameObject.FindGameObjectWithTag ("Home2");
 		}
 		if (gameObject.tag == "Team2") {
-			home1 = "Home2";
+			homeTag = "Home2";
 			enemyHome = GameObject.FindGameObjectWithTag ("Home1");
 		}
-		Home = GameObject.FindGameObjectWithTag (home1);
+		Home = GameObject.FindGameObjectWithTag (homeTag);
 
 		source = GetComponent<AudioSource> ();
 		source.loop = false;

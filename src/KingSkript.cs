@@ -30,9 +30,9 @@ public class KingSkript : MonoBehaviour {
 			gameObject.layer = 9;
 			LayerMyTeam = LayerMask.GetMask ("Team2");
 			GetComponent<SpriteRenderer> ().color = new Color(0.5f,0.8f,0.8f,1);
-			Vector3 x = transform.localScale;
-			x.x *= -1;
-			transform.localScale = x;
+			Vector3 characterScale = transform.localScale;
+			characterScale.x *= -1;
+			transform.localScale = characterScale;
 			teamRotate = -1f;
 
 		}
@@ -55,8 +55,8 @@ public class KingSkript : MonoBehaviour {
 	{
 		if (kingHp <= 0) {
 			
-			PlayerSkripts enemyHom = enemyHome.GetComponent<PlayerSkripts> ();
-			enemyHom.money += costCat / 2;
+			PlayerSkripts enemyHomeScript = enemyHome.GetComponent<PlayerSkripts> ();
+			enemyHomeScript.money += costCat / 2;
 			PlayerSkripts script = Home.GetComponent<PlayerSkripts> ();
 			script.CatKingActiv = false;
 			Destroy (gameObject);

@@ -5,7 +5,7 @@ public class VorotaSkript : MonoBehaviour
     public int vorotaHp;
     public int vorotaHpMax = 500;
     private GameObject Home;
-    private string home1;
+    private string homeTag;
     private BoxCollider2D col;
     private SpriteRenderer sR;
     public GameObject openDoor;
@@ -17,17 +17,17 @@ public class VorotaSkript : MonoBehaviour
         col = GetComponent<BoxCollider2D>();
         if (gameObject.tag == "Team1")
         {
-            home1 = "Home1";
+            homeTag = "Home1";
             gameObject.layer = 8;
         }
 
         if (gameObject.tag == "Team2")
         {
-            home1 = "Home2";
+            homeTag = "Home2";
             gameObject.layer = 9;
         }
 
-        Home = GameObject.FindGameObjectWithTag(home1);
+        Home = GameObject.FindGameObjectWithTag(homeTag);
     }
 
     // Update is called once per frame

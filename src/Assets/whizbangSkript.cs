@@ -34,9 +34,9 @@ public class whizbangSkript : MonoBehaviour
 
     void OnCollisionEnter2D()
     {
-        GameObject thisObj = Instantiate(patikalSistem);
-        thisObj.transform.position = gameObject.transform.position;
-        Destroy(thisObj, 2);
+        GameObject particles = Instantiate(patikalSistem);
+        particles.transform.position = gameObject.transform.position;
+        Destroy(particles, 2);
         Destroy(gameObject, 0.1f);
     }
 

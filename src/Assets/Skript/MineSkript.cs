@@ -5,7 +5,7 @@ public class MineSkript : MonoBehaviour {
 	public int mineHp;
 	public int mineMaxHp;
 
-	private string home1;
+	private string homeTag;
 
 	private BoxCollider2D col;
 	private SpriteRenderer sR;
@@ -16,7 +16,7 @@ public class MineSkript : MonoBehaviour {
 
 	private PlayerSkripts pls;
 
-	private bool a;
+	private bool mineVisible;
 
 	// Use this for initialization
 	void Start () {
@@ -24,18 +24,18 @@ public class MineSkript : MonoBehaviour {
 		col = GetComponent<BoxCollider2D> ();
 		if (this.gameObject.tag == "Team1") 
 		{
-			home1 = "Home1";
+			homeTag = "Home1";
 			this.gameObject.layer = 8;
 		}
 
 		if (this.gameObject.tag == "Team2") 
 		{
-			home1 = "Home2";
+			homeTag = "Home2";
 			this.gameObject.layer = 9;
 		}
 
 
-		Home = GameObject.FindGameObjectWithTag(home1);
+		Home = GameObject.FindGameObjectWithTag(homeTag);
 		pls = Home.GetComponent<PlayerSkripts> ();
 	}
 
@@ -50,11 +50,11 @@ public class MineSkript : MonoBehaviour {
 				_timeMoney = 0;
 			}
 
-			if (!a) 
+			if (!mineVisible) 
 			{
 				sR.enabled = true;
 				col.enabled = true;
-				a = true;
+				mineVisible = true;
 			}
 		}
 
@@ -63,7 +63,7 @@ public class MineSkript : MonoBehaviour {
 			pls.mineActiv = false;
 			sR.enabled = false;
 			col.enabled = false;
-			a = false;
+			mineVisible = false;
 		}
 	}
 }

@@ -12,14 +12,14 @@ public class OblakaSkript : MonoBehaviour {
 	public float OblSpeedMax;
 	public float OblSpeedMin;
 
-	private float OblSeed;
+	private float OblSpeed;
 
 	public float koefSpeed;
 
 	// Use this for initialization
 	void Start () {
-		OblSeed = Random.Range (OblSpeedMin, OblSpeedMax);
-		timeInstObl = (timeInstObl / OblSeed) * koefSpeed;
+		OblSpeed = Random.Range (OblSpeedMin, OblSpeedMax);
+		timeInstObl = (timeInstObl / OblSpeed) * koefSpeed;
 	}
 	
 	// Update is called once per frame
@@ -33,7 +33,7 @@ public class OblakaSkript : MonoBehaviour {
 
 			GameObject _Obl = Instantiate(Oblako[Random.Range(0, Oblako.Length)]);
 			_Obl.transform.position = pos;
-			_Obl.GetComponent<OblakoSkript>().OblakoSpeed = OblSeed;
+			_Obl.GetComponent<OblakoSkript>().OblakoSpeed = OblSpeed;
 
 		}
 	}

@@ -19,8 +19,8 @@ public class SpearSkript : MonoBehaviour {
 	private bool brosok;
 	private bool activThrow = true;
 
-	private bool a = true;
-	private bool b = true;
+	private bool clearStop = true;
+	private bool spearInHand = true;
 
 	// Use this for initialization
 	void Start () {
@@ -35,9 +35,9 @@ public class SpearSkript : MonoBehaviour {
 
 			if (hit.collider != null && hit.collider.GetComponent<UnitController> () != null ) {
 				
-				float istance = Vector2.Distance (transform.position, hit.transform.position);
+				float distance = Vector2.Distance (transform.position, hit.transform.position);
 
-				if (istance < distansThrow) 
+				if (distance < distansThrow) 
 				{
 					brosok = true;
 				}
@@ -50,10 +50,10 @@ public class SpearSkript : MonoBehaviour {
 
 		if (activThrow == false) 
 		{
-			if (a == true) 
+			if (clearStop == true) 
 			{
 				uc.stop = false;
-				a = false;
+				clearStop = false;
 			}
 		}
 
@@ -63,14 +63,14 @@ public class SpearSkript : MonoBehaviour {
 			t += Time.deltaTime;
 			GetComponent<Animator>().SetBool("spear",true);
 
-			if (t>= zadergka && b == true) {
+			if (t>= zadergka && spearInHand == true) {
 				GameObject _spear = Instantiate(spear);
 				_spear.transform.position = spearPosition.position;
 				_spear.GetComponent<Rigidbody2D>().AddForce(transform.right * Force * uc.teamRotate + transform.up * Force / 3, ForceMode2D.Impulse);
 
 				_spear.GetComponent<Spear2Skript>().spearDamage = spearDamage;
 				_spear.transform.tag = this.transform.tag;
-				b = false;
+				spearInHand = false;
 			}
 
 			_t += Time.deltaTime;
